@@ -475,7 +475,7 @@ public class 全局方法 : MonoBehaviour
         // timer only grows while the player drags on the pad, so a round with no strokes scores 0.
         if (画线.timer > 0)
         {
-            float 数量 = UnityEngine.Random.Range(0, 1);
+            float 数量 = UnityEngine.Random.Range(0f, 1f);
             if (难度 == 0)
             {
                 得分 = Mathf.FloorToInt(UnityEngine.Random.Range(0, 101));

@@ -65,6 +65,18 @@ public class 全局方法测试
         Assert.NotEmpty(Convert.FromBase64String((string)记录.Attribute("tp")));
     }
 
+    [Fact]
+    public void 普通难度有墨迹时高低两档都会出现()
+    {
+        var 全局 = 新场景();
+        全局.选择难度(1);
+        全局.画线.drag = true;
+        场景.拖拽(全局.画线, new Vector2(20, 30));
+        var 得分 = Enumerable.Range(0, 50).Select(_ => { 全局.游戏结束(全局.画线.texture); return 全局.得分; }).ToList();
+        Assert.Contains(得分, s => s < 70);
+        Assert.Contains(得分, s => s >= 70);
+    }
+
     [Theory]
     [InlineData(0, 10.5f, 40, 40, true, "睁眼")]
     [InlineData(0, 11.5f, 40, -40, true, null)]
