@@ -21,8 +21,9 @@ Console.WriteLine("老师：" + 全局.老师讲话文本.text);
 Console.WriteLine("过往记录（" + Application.persistentDataPath + "/Data.xml）：");
 for (int i = 0; i < 全局.历史记录.childCount; i++)
 {
-    Text 文本(string 路径) => 全局.历史记录.GetChild(i).Find(路径).GetComponent<Text>();
-    var 图片 = 全局.历史记录.GetChild(i).Find("历史记录_右侧/图片").GetComponent<Image>().sprite.texture;
+    var 记录 = 全局.历史记录.GetChild(i);
+    Text 文本(string 路径) => 记录.Find(路径).GetComponent<Text>();
+    var 图片 = 记录.Find("历史记录_右侧/图片").GetComponent<Image>().sprite.texture;
     Console.WriteLine(文本("历史记录_左侧/难度").text + 文本("历史记录_左侧/答案").text + "  " + 文本("历史记录_右侧/得分").text + "  图片 " + 图片.width + "x" + 图片.height);
 }
 
