@@ -103,7 +103,7 @@ public class 画板 : MonoBehaviour
                 int y = (int)position.y - i;
                 if (d <= r * r)
                 {
-                    if (x > 0 && x < Screen.width && y > 0 && y < Screen.height)
+                    if (x > 0 && x < texture.width && y > 0 && y < texture.height)
                     {
                         texture.SetPixel(x, y, Color.black);
                     }

@@ -33,6 +33,11 @@ public class 画板测试
         Assert.Equal(Color.black, 纸.GetPixel(80, 150));
         Assert.Equal(透明, 纸.GetPixel(80, 90));
 
+        // Ink past the pad's right edge is dropped, not wrapped round to its left edge.
+        场景.拖拽(画线, new Vector2(398, 150));
+        Assert.Equal(Color.black, 纸.GetPixel(399, 150));
+        Assert.Equal(透明, 纸.GetPixel(2, 150));
+
         画线.offsetX = 10;
         画线.offsetY = -10;
         场景.拖拽(画线, new Vector2(200, 200));

@@ -25,12 +25,12 @@ namespace UnityEngine
             像素 = new Color[width * height];
         }
         /// <summary>
-        /// A point outside the texture changes nothing.
+        /// A point outside the texture wraps round to the other side, as with Unity's default
+        /// wrap mode, Repeat.
         /// </summary>
         public void SetPixel(int x, int y, Color color)
         {
-            if (x >= 0 && x < width && y >= 0 && y < height)
-                像素[y * width + x] = color;
+            像素[(y % height + height) % height * width + (x % width + width) % width] = color;
         }
         public Color GetPixel(int x, int y) => 像素[y * width + x];
         /// <summary>
