@@ -371,10 +371,12 @@ public class 全局方法 : MonoBehaviour
             // Waits for the frame end so the layout has resized the text before its height is
             // read.
             yield return new WaitForEndOfFrame();
-            // Past 240 units of height, writing switches to the other board. The new board's text
-            // is replaced by the current character, which also clears that board.
+            // Past 240 units of height, writing switches to the other board. The current character
+            // moves there: it is taken off the full board, and the new board's text is replaced by
+            // it, which also clears that board.
             if(黑板[iIndex].GetComponent<RectTransform>().rect.height > 240)
             {
+                黑板[iIndex].text = 黑板[iIndex].text.Remove(黑板[iIndex].text.Length - 1);
                 iIndex = iIndex == 0 ? 1 : 0;
                 source.clip = 擦黑板;
                 source.Play();

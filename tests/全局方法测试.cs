@@ -53,8 +53,7 @@ public class 全局方法测试
         Assert.Equal(1, 全局.黑板[1].text.Length);
         Assert.True(引擎.运行直到(() => 全局.返回按钮.activeSelf));
 
-        // The switch writes its character on both boards.
-        Assert.Equal(全局.知识点, 全局.黑板[0].text + 全局.黑板[1].text.Substring(1));
+        Assert.Equal(全局.知识点, 全局.黑板[0].text + 全局.黑板[1].text);
         Assert.EndsWith(后缀, 全局.知识点);
         Assert.False(全局.source.isPlaying);
         Assert.Equal(0, 全局.得分);
