@@ -563,6 +563,10 @@ public class 全局方法 : MonoBehaviour
         // loop.
         for (int i = 0; i < 历史记录.childCount; i++)
         {
+            // The record's image was made by 携程_读取记录, and goes with its object.
+            Sprite 图片 = 历史记录.GetChild(i).Find("历史记录_右侧/图片").GetComponent<Image>().sprite;
+            Destroy(图片.texture);
+            Destroy(图片);
             Destroy(历史记录.GetChild(i).gameObject);
         }
         StartCoroutine(携程_过往记录());

@@ -26,11 +26,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Takes effect at the end of the frame, as in Unity.
+        /// Takes effect at the end of the frame, as in Unity. A texture or sprite holds no memory
+        /// here beyond what .NET frees.
         /// </summary>
-        public static void Destroy(GameObject obj)
+        public static void Destroy(Object obj)
         {
-            引擎.待销毁.Add(obj);
+            if (obj is GameObject g)
+                引擎.待销毁.Add(g);
         }
     }
 
