@@ -364,23 +364,22 @@ public class 全局方法 : MonoBehaviour
     /// </summary>
     IEnumerator 黑板_写字(int i, int j, float t)
     {
-        int iIndex = i;
         if (j < 知识点.Length)
         {
-            黑板[iIndex].text += 知识点[j];
+            黑板[i].text += 知识点[j];
             // Waits for the frame end so the layout has resized the text before its height is
             // read.
             yield return new WaitForEndOfFrame();
             // Past 240 units of height, writing switches to the other board. The current character
             // moves there: it is taken off the full board, and the new board's text is replaced by
             // it, which also clears that board.
-            if(黑板[iIndex].GetComponent<RectTransform>().rect.height > 240)
+            if(黑板[i].GetComponent<RectTransform>().rect.height > 240)
             {
-                黑板[iIndex].text = 黑板[iIndex].text.Remove(黑板[iIndex].text.Length - 1);
-                iIndex = iIndex == 0 ? 1 : 0;
+                黑板[i].text = 黑板[i].text.Remove(黑板[i].text.Length - 1);
+                i = i == 0 ? 1 : 0;
                 source.clip = 擦黑板;
                 source.Play();
-                黑板[iIndex].text = 知识点[j].ToString();
+                黑板[i].text = 知识点[j].ToString();
             }
             else
             {
@@ -392,7 +391,7 @@ public class 全局方法 : MonoBehaviour
             }
             j++;
             yield return new WaitForSeconds(t);
-            yield return StartCoroutine(黑板_写字(iIndex, j, t));
+            yield return StartCoroutine(黑板_写字(i, j, t));
         }
         else
         {
