@@ -479,28 +479,28 @@ public class 全局方法 : MonoBehaviour
             float 数量 = UnityEngine.Random.Range(0f, 1f);
             if (难度 == 0)
             {
-                得分 = Mathf.FloorToInt(UnityEngine.Random.Range(0, 101));
+                得分 = UnityEngine.Random.Range(0, 101);
             }
             else if (难度 == 1)
             {
                 if (数量 <= 0.7f)
-                    得分 = Mathf.FloorToInt(UnityEngine.Random.Range(70, 101));
+                    得分 = UnityEngine.Random.Range(70, 101);
                 else
-                    得分 = Mathf.FloorToInt(UnityEngine.Random.Range(0, 71));
+                    得分 = UnityEngine.Random.Range(0, 71);
             }
             else if (难度 == 2)
             {
                 if (数量 <= 0.5f)
-                    得分 = Mathf.FloorToInt(UnityEngine.Random.Range(50, 101));
+                    得分 = UnityEngine.Random.Range(50, 101);
                 else
-                    得分 = Mathf.FloorToInt(UnityEngine.Random.Range(0, 51));
+                    得分 = UnityEngine.Random.Range(0, 51);
             }
             else
             {
                 if (数量 <= 0.2f)
-                    得分 = Mathf.FloorToInt(UnityEngine.Random.Range(40, 101));
+                    得分 = UnityEngine.Random.Range(40, 101);
                 else
-                    得分 = Mathf.FloorToInt(UnityEngine.Random.Range(0, 41));
+                    得分 = UnityEngine.Random.Range(0, 41);
             }
         }
         else
@@ -544,9 +544,9 @@ public class 全局方法 : MonoBehaviour
             xmlDoc.Load(filePath);
             XmlNode list = xmlDoc.SelectSingleNode("list");
             XmlElement li = xmlDoc.CreateElement("li");//在list上创建子节点li
-            li.SetAttribute("nd", nd.ToString());
+            li.SetAttribute("nd", nd);
             li.SetAttribute("da", da);
-            li.SetAttribute("df", df.ToString());
+            li.SetAttribute("df", df);
             li.SetAttribute("tp",tp);
             // The element text is the record's index, which is the number of records before it.
             li.InnerText = list.ChildNodes.Count.ToString();
