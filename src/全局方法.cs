@@ -104,30 +104,30 @@ public class 全局方法 : MonoBehaviour
     }
     public void 选择科目知识点(int i)
     {
-        int 数量;
+        int 序号;
         if (i == 0)
         {
-            数量 = UnityEngine.Random.Range(0, 问题.数学.GetLength(0));
-            知识点 = 问题.数学[数量, 0];
-            答案 = 问题.数学[数量, 1];
+            序号 = UnityEngine.Random.Range(0, 问题.数学.GetLength(0));
+            知识点 = 问题.数学[序号, 0];
+            答案 = 问题.数学[序号, 1];
         }
         else if (i == 1)
         {
-            数量 = UnityEngine.Random.Range(0, 问题.语文.GetLength(0));
-            知识点 = 问题.语文[数量, 0];
-            答案 = 问题.语文[数量, 1];
+            序号 = UnityEngine.Random.Range(0, 问题.语文.GetLength(0));
+            知识点 = 问题.语文[序号, 0];
+            答案 = 问题.语文[序号, 1];
         }
         else if (i == 2)
         {
-            数量 = UnityEngine.Random.Range(0, 问题.物理.GetLength(0));
-            知识点 = 问题.物理[数量, 0];
-            答案 = 问题.物理[数量, 1];
+            序号 = UnityEngine.Random.Range(0, 问题.物理.GetLength(0));
+            知识点 = 问题.物理[序号, 0];
+            答案 = 问题.物理[序号, 1];
         }
         else
         {
-            数量 = UnityEngine.Random.Range(0, 问题.生物.GetLength(0));
-            知识点 = 问题.生物[数量, 0];
-            答案 = 问题.生物[数量, 1];
+            序号 = UnityEngine.Random.Range(0, 问题.生物.GetLength(0));
+            知识点 = 问题.生物[序号, 0];
+            答案 = 问题.生物[序号, 1];
         }
         // The suffix is shown on the board but is not part of 答案, which stays the bare answer
         // saved to history.
@@ -476,28 +476,28 @@ public class 全局方法 : MonoBehaviour
         // timer only grows while the player drags on the pad, so a round with no strokes scores 0.
         if (画线.timer > 0)
         {
-            float 数量 = UnityEngine.Random.Range(0f, 1f);
+            float 随机数 = UnityEngine.Random.Range(0f, 1f);
             if (难度 == 0)
             {
                 得分 = UnityEngine.Random.Range(0, 101);
             }
             else if (难度 == 1)
             {
-                if (数量 <= 0.7f)
+                if (随机数 <= 0.7f)
                     得分 = UnityEngine.Random.Range(70, 101);
                 else
                     得分 = UnityEngine.Random.Range(0, 71);
             }
             else if (难度 == 2)
             {
-                if (数量 <= 0.5f)
+                if (随机数 <= 0.5f)
                     得分 = UnityEngine.Random.Range(50, 101);
                 else
                     得分 = UnityEngine.Random.Range(0, 51);
             }
             else
             {
-                if (数量 <= 0.2f)
+                if (随机数 <= 0.2f)
                     得分 = UnityEngine.Random.Range(40, 101);
                 else
                     得分 = UnityEngine.Random.Range(0, 41);
